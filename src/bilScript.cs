@@ -200,7 +200,7 @@ else
 currentSeconds = cumulativeTime + Mathf.FloorToInt(Time.timeSinceLevelLoad);
 
 // The text is only rewritten when the whole second changes.
-if (currentSeconds > lastSeconds)
+if (currentSeconds != lastSeconds)
 {
     timerText.text = (currentSeconds / 60).ToString("D2") + ":" + (currentSeconds % 60).ToString("D2");
     lastSeconds = currentSeconds;

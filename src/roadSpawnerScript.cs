@@ -26,9 +26,10 @@ public class roadSpawnerScript : MonoBehaviour {
 			}
 			scrollCar scrollCar = currentObject.GetComponent<scrollCar>();
 			scrollCar.spawnScript = this;
-			// Parked as not moving; scrollCar only adds itself to spawnPool in Awake, which runs
-			// inside Instantiate before spawnScript is set here.
+			// Parked as not moving; scrollCar.Awake ran inside Instantiate before spawnScript was
+			// set here, so the car is pooled here.
 			scrollCar.isMoving = false;
+			spawnPool.Add(currentObject);
 
 		}
 		StartCoroutine("MakeStreetLight");
@@ -43,18 +44,19 @@ public class roadSpawnerScript : MonoBehaviour {
 		int index = 0;
 		while (true) {
 			xOffset.x = Random.Range(0.7f, 3f);
-			// Always picks from the first eight entries, so spawnPool must hold at least eight
-			// cars or indexing throws.
-			index = Random.Range(0, 8);
-			GameObject spawnedPrefab = spawnPool[index];
-			// Removing the car keeps the other coroutine from taking it again; scrollCar puts it
-			// back once it falls behind the Mover.
-			spawnPool.RemoveAt(index);
-			spawnedPrefab.transform.position = this.transform.position + xOffset;
-			spawnedPrefab.transform.eulerAngles = new Vector3(0f, 0f, 0);
-			scrollCar scrollCar = spawnedPrefab.GetComponent<scrollCar>();
-			scrollCar.scrollSpeed = moveSpeed;
-			scrollCar.isMoving = true;
+			// An empty pool is skipped until the next wait.
+			if(spawnPool.Count > 0) {
+				index = Random.Range(0, spawnPool.Count);
+				GameObject spawnedPrefab = spawnPool[index];
+				// Removing the car keeps the other coroutine from taking it again; scrollCar puts it
+				// back once it falls behind the Mover.
+				spawnPool.RemoveAt(index);
+				spawnedPrefab.transform.position = this.transform.position + xOffset;
+				spawnedPrefab.transform.eulerAngles = new Vector3(0f, 0f, 0);
+				scrollCar scrollCar = spawnedPrefab.GetComponent<scrollCar>();
+				scrollCar.scrollSpeed = moveSpeed;
+				scrollCar.isMoving = true;
+			}
 			yield return new WaitForSeconds(Random.Range(6f, 10f));
 		}
 	}
@@ -65,14 +67,16 @@ public class roadSpawnerScript : MonoBehaviour {
 		int index = 0;
 		while (true) {
 			xOffset.x = Random.Range(-3f, -0.7f);
-			index = Random.Range(0, 8);
-			GameObject spawnedPrefab = spawnPool[index];
-			spawnPool.RemoveAt(index);
-			spawnedPrefab.transform.position = this.transform.position + xOffset;
-			spawnedPrefab.transform.eulerAngles = new Vector3(0f, 180f, 0); //TURN THE CAR AROUND
-			scrollCar scrollCar = spawnedPrefab.GetComponent<scrollCar>();
-			scrollCar.scrollSpeed = oncomingSpeed;
-			scrollCar.isMoving = true;
+			if(spawnPool.Count > 0) {
+				index = Random.Range(0, spawnPool.Count);
+				GameObject spawnedPrefab = spawnPool[index];
+				spawnPool.RemoveAt(index);
+				spawnedPrefab.transform.position = this.transform.position + xOffset;
+				spawnedPrefab.transform.eulerAngles = new Vector3(0f, 180f, 0); //TURN THE CAR AROUND
+				scrollCar scrollCar = spawnedPrefab.GetComponent<scrollCar>();
+				scrollCar.scrollSpeed = oncomingSpeed;
+				scrollCar.isMoving = true;
+			}
 			yield return new WaitForSeconds(Random.Range(2f, 3f));
 		}
 	}

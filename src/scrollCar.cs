@@ -25,8 +25,8 @@ public class scrollCar : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(isMoving) {
-			// Moves along local z, so a car turned 180 degrees drives the opposite way.
-			transform.Translate(0f, 0f, -scrollSpeed * Time.deltaTime);
+			// Moves forward along local z, so a car turned 180 degrees drives the opposite way.
+			transform.Translate(0f, 0f, scrollSpeed * Time.deltaTime);
 			// A car falling more than 19 behind the Mover stops and returns to the spawner's pool
 			// for reuse.
 			if(transform.position.z < moverTransform.position.z - 19) {

@@ -35,7 +35,9 @@ public class scrollObject : MonoBehaviour {
 			// pool twice.
 			if(transform.position.z < moverTransform.position.z - 19) {
 				isMoving = false;
-				this.spawnScript.spawnPool.Add(this.gameObject);
+				if(this.spawnScript != null) {
+					this.spawnScript.spawnPool.Add(this.gameObject);
+				}
 			}
 		}
 

@@ -27,13 +27,14 @@ public class spawnScript : MonoBehaviour {
 		WaitForSeconds wait = new WaitForSeconds(1.3f);
 		int index = 0;
 		while (true) {
-			// Picks from the first eight pool entries, so at least eight must be pooled, more than
-			// the three made in Start.
-			index = Random.Range(0, 8);
-			GameObject go = spawnPool[index];
-			spawnPool.RemoveAt(index);
-			go.transform.position = this.transform.position;
-			go.GetComponent<scrollObject>().isMoving = true;
+			// An empty pool is skipped until the next wait.
+			if(spawnPool.Count > 0) {
+				index = Random.Range(0, spawnPool.Count);
+				GameObject go = spawnPool[index];
+				spawnPool.RemoveAt(index);
+				go.transform.position = this.transform.position;
+				go.GetComponent<scrollObject>().isMoving = true;
+			}
 			yield return wait;
 		}
 	}
