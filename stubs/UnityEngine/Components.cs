@@ -98,7 +98,7 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
+        internal Vector3 velocity;
         public void AddForce(Vector3 force) => velocity += force * Time.deltaTime;
     }
 

@@ -68,8 +68,8 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public GameObject gameObject => this;
-        public bool activeSelf { get; private set; } = true;
-        public bool activeInHierarchy => activeSelf && !destroyed && !prefab
+        internal bool activeSelf { get; private set; } = true;
+        internal bool activeInHierarchy => activeSelf && !destroyed && !prefab
             && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
@@ -141,7 +141,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
