@@ -16,7 +16,6 @@ public static class Scenes
     // Build order 0, 1 and 2 first, as SceneManager.LoadScene(int) counts them.
     public static void Register()
     {
-        if (Engine.SceneNames.Count > 0) return;
         Engine.AddScene("menu", Menu);
         Engine.AddScene("game", Game);
         Engine.AddScene("end", End);

@@ -28,7 +28,8 @@ namespace UnityEngine
             copy.transform.parent = parent;
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            copy.Enter();
+            Engine.scene.AddRange(copy.Tree());
+            if (!Engine.building) Engine.Awake(copy);
             return (T)map[original];
         }
 
@@ -47,7 +48,12 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t)
         {
             GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
-            Engine.Schedule(t, go, go.Remove);
+            Engine.Schedule(t, go, () =>
+            {
+                if (go.activeInHierarchy) Engine.Disable(go);
+                foreach (GameObject g in go.Tree()) { g.destroyed = true; Engine.scene.Remove(g); }
+                go.transform.parent = null;
+            });
         }
     }
 
@@ -97,7 +103,7 @@ namespace UnityEngine
             else if (!was && activeInHierarchy && !Engine.building) Engine.Awake(this);
         }
 
-        IEnumerable<GameObject> Tree() => transform.children.SelectMany(c => c.gameObject.Tree()).Prepend(this);
+        internal IEnumerable<GameObject> Tree() => transform.children.SelectMany(c => c.gameObject.Tree()).Prepend(this);
 
         internal GameObject Copy(Dictionary<object, object> map)
         {
@@ -118,23 +124,6 @@ namespace UnityEngine
             return copy;
         }
 
-        internal void Enter()
-        {
-            Engine.scene.AddRange(Tree());
-            if (!Engine.building) Engine.Awake(this);
-        }
-
-        internal void MakePrefab()
-        {
-            foreach (GameObject g in Tree()) { g.prefab = true; Engine.scene.Remove(g); }
-        }
-
-        internal void Remove()
-        {
-            if (activeInHierarchy) Engine.Disable(this);
-            foreach (GameObject g in Tree()) { g.destroyed = true; Engine.scene.Remove(g); }
-            transform.parent = null;
-        }
     }
 
     public class Component : Object
