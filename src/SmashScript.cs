@@ -39,8 +39,8 @@ if (other.gameObject.tag == "Player")
     transform.Rotate(new Vector3(45f, 0f, 0f));
     rigidbody.AddForce(new Vector3(0f, 0f, 5f));
     
-    // Drops a piece only on the first hit, half the time, since Random.Range(0,4) is above 1 for 2
-    // or 3.
+    // Drops a piece only on the first hit of each use, half the time, since Random.Range(0,4) is
+    // above 1 for 2 or 3.
     if(!hasBeenHit && canSpawn && Random.Range(0,4)>1)
         {
         Invoke("spawnPickup", Random.Range(0.5f,1f));
@@ -69,11 +69,12 @@ if (canMakeSound)
 }
 
 /// <summary>
-/// Resets the sound flags when the object is disabled, so a pooled obstacle behaves like new when
-/// it is used again.
+/// Resets the hit and sound flags when the object is disabled, so a pooled obstacle behaves like new
+/// when it is used again.
 /// </summary>
 void OnDisable()
  {
+hasBeenHit=false;
 canMakeSound=false;
 canTalk = true;   
  }

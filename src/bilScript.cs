@@ -71,8 +71,8 @@ if (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.LeftArrow))
 
         if(!isOnSidewalk)
             {
-            // The sidewalk begins past x = ±3.5 and movement stops at ±4.1; crossing to the other
-            // side clears the flag with a 0.7 tilt.
+            // The sidewalk begins past x = ±3.5 and movement stops at ±4.1; coming back inside ±3.5
+            // clears the flag with a 0.7 tilt.
             if (transform.position.x<-3.5f)
                 {
                 targetZAngle = bumpAngleLeft;
@@ -84,7 +84,7 @@ if (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.LeftArrow))
             {
             if(isOnSidewalk)
                 {
-                if(transform.position.x >3.5f)
+                if(transform.position.x <3.5f && transform.position.x >-3.5f)
                     {
                     targetZAngle = bumpAngleRight*0.7f;
                     isOnSidewalk=false; 
@@ -127,7 +127,7 @@ if (Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.RightArrow))
             {
             if(isOnSidewalk)
                 {
-                if(transform.position.x <-3.5f)
+                if(transform.position.x >-3.5f && transform.position.x <3.5f)
                     {
                     targetZAngle = bumpAngleLeft*0.7f;
                     isOnSidewalk=false; 

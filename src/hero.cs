@@ -85,6 +85,7 @@ if (other.gameObject.tag == "ground")
     if(!isDead){
     
     isDead = true;
+    isGrounded = true;
     aSource.PlayOneShot(deathSound);
     TextMesh pScore = pointText.gameObject.GetComponent<TextMesh>();
     // Saves the score shown on screen, which must be digits for int.Parse to work, then loads

@@ -129,17 +129,21 @@ public class GameTests
         Engine.Run(60);
         Assert.InRange(Engine.Objects.Count(g => g.name == "mailbox") + side.spawnPool.Count, 3, 6);
         GameObject box = Engine.Objects.First(g => g.name == "mailbox");
-        bool dropped = false;
-        for (int i = 0; i < 8 && !dropped; i++)
+        int drops = 0;
+        for (int i = 0; i < 8; i++)
         {
-            box = UnityEngine.Object.Instantiate(box, Player.position, Quaternion.identity);
+            // The same box each time, turned off and on again as the pool reuses it.
+            box.SetActive(false);
+            box.transform.eulerAngles = new Vector3(0, 270, 0);
+            box.SetActive(true);
+            OntoPlayer(box);
             Engine.Step(1);
             Assert.Equal(45f, box.transform.eulerAngles.x, 1);
             box.transform.position = new Vector3(3, -2, Player.position.z);
             Engine.Run(1.1f);
-            dropped = All<CostumeScript>().Any(c => Math.Abs(c.transform.position.x - 3) < 0.01f && Math.Abs(c.transform.position.z - box.transform.position.z) < 0.2f);
+            if (All<CostumeScript>().Any(c => Math.Abs(c.transform.position.x - 3) < 0.01f && Math.Abs(c.transform.position.z - box.transform.position.z) < 1)) drops++;
         }
-        Assert.True(dropped);
+        Assert.InRange(drops, 2, 8);
         Assert.True(Logged("sound: smash") && Logged("sound: smash line"));
     }
 
