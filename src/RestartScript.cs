@@ -14,8 +14,8 @@ void Update()
     SceneManager.LoadScene("instruction_scene");
     // Every restart adds 10 seconds to the saved run time, which bilScript reads as its starting
     // time.
-    int x = PlayerPrefs.GetInt("score");
-          PlayerPrefs.SetInt("score", x+10);
+    int score = PlayerPrefs.GetInt("score");
+          PlayerPrefs.SetInt("score", score+10);
 
     }
 }

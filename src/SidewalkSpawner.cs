@@ -26,14 +26,14 @@ spawnPosition.z=spawnPosition.z-25;
 
 bilScript= GameObject.FindGameObjectWithTag("Player").GetComponent<bilScript>();
 
-GameObject gfg = Instantiate(obstaclePrefab[Random.Range(0, obstaclePrefab.Count)],
+GameObject firstObstacle = Instantiate(obstaclePrefab[Random.Range(0, obstaclePrefab.Count)],
 spawnPosition,
 (Quaternion.identity *
 Quaternion.Euler(0f, spawnAngle, 0f)));
-gfg.GetComponent<ScrollContainer>().spawnScript = this;
-spawnPool.Add(gfg);
+firstObstacle.GetComponent<ScrollContainer>().spawnScript = this;
+spawnPool.Add(firstObstacle);
 
-gfg.SetActive(false);
+firstObstacle.SetActive(false);
 StartCoroutine("MakeObstacle");
 }
 

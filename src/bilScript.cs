@@ -94,9 +94,9 @@ if (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.LeftArrow))
         }
         // The 175 or 185 base minus 180 gives a small lean; with no bump, 175 → −5 → 355, a 5
         // degree lean.
-        float zTime = ReFactorAngle(175f+targetZAngle);
+        float zAngle = ReFactorAngle(175f+targetZAngle);
 
-        transform.eulerAngles = new Vector3(0f, 0f, zTime);
+        transform.eulerAngles = new Vector3(0f, 0f, zAngle);
         }
     }
     
@@ -136,8 +136,8 @@ if (Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.RightArrow))
                 }
 
             }
-        float zTime = ReFactorAngle(185f+targetZAngle);
-        transform.eulerAngles = new Vector3(0f, 0f, zTime);
+        float zAngle = ReFactorAngle(185f+targetZAngle);
+        transform.eulerAngles = new Vector3(0f, 0f, zAngle);
         
         }
     }
@@ -180,17 +180,17 @@ else
     targetZAngle = 0f;
     }
 
-Vector3 haj = transform.position;
+Vector3 pos = transform.position;
 if(isOnSidewalk)
     {
-    haj.y = -2f + sidewalkHight;//høyde over 'bakken
-    transform.position = haj;
+    pos.y = -2f + sidewalkHight;//høyde over 'bakken
+    transform.position = pos;
 
     }
 else
     {
-    haj.y = -2f;
-    transform.position = haj;
+    pos.y = -2f;
+    transform.position = pos;
     
     }
 
