@@ -35,12 +35,12 @@ void Awake()
         {
         // Both frame copies are placed 25 and 30 units behind under the same parent, out of view,
         // until AniDriver swaps them in.
-        frame2Ref = Instantiate(frame2Prefab, transform.position + new Vector3(0f, 0f, -25f), transform.rotation,      transform.gameObject.transform.parent);
+        frame2Ref = Instantiate(frame2Prefab, transform.position + new Vector3(0f, 0f, -25f), transform.rotation,      transform.parent);
         }
 
     if (wavePrefab != null)
         {
-        waveRef = Instantiate(wavePrefab, transform.position + new Vector3(0f, 0f, -30f), transform.rotation,      transform.gameObject.transform.parent);
+        waveRef = Instantiate(wavePrefab, transform.position + new Vector3(0f, 0f, -30f), transform.rotation,      transform.parent);
         }
 
 
@@ -63,7 +63,7 @@ void Update()
 
 // The wave only works while the driver's parent is no more than 15 units behind the mover; once it
 // falls further back, hasGivenPoint resets for the next pass.
-if((transform.parent.transform.position.z)>(moverTransform.position.z-15f))
+if((transform.parent.position.z)>(moverTransform.position.z-15f))
     {
     if (Input.GetKeyDown(KeyCode.Space))
         {

@@ -87,7 +87,7 @@ if (other.gameObject.tag == "ground")
     isDead = true;
     isGrounded = true;
     aSource.PlayOneShot(deathSound);
-    TextMesh pScore = pointText.gameObject.GetComponent<TextMesh>();
+    TextMesh pScore = pointText.GetComponent<TextMesh>();
     // Saves the score shown on screen, which must be digits for int.Parse to work, then loads
     // scene 0 after 2 seconds.
     PlayerPrefs.SetInt("curScore", int.Parse(pScore.text));

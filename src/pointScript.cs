@@ -10,7 +10,7 @@ public class pointScript : MonoBehaviour {
 	void Start () {
         pointText = GameObject.FindGameObjectWithTag("pointText");
         audioSource = pointText.GetComponent<AudioSource>();
-        tM = pointText.gameObject.GetComponent<TextMesh>();
+        tM = pointText.GetComponent<TextMesh>();
     }
 	
 	// Update is called once per frame

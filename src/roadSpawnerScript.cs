@@ -111,7 +111,7 @@ public class roadSpawnerScript : MonoBehaviour {
 				pickupPool.RemoveAt(index);
 			}
 			// The int overload of Random.Range excludes 7, so the wait is 4, 5 or 6 seconds.
-			yield return new WaitForSeconds((float) Random.Range(4,7));
+			yield return new WaitForSeconds(Random.Range(4,7));
 		}
 	}
 

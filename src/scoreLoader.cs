@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 public class scoreLoader : MonoBehaviour {
-	private UnityEngine.UI.Text timerText;
-	private UnityEngine.UI.Text highscoreText;
+	private Text timerText;
+	private Text highscoreText;
 	private int currentSeconds;
 	private List<int> highScores = new List<int>();
 	private string currentTimeString = string.Empty;
@@ -69,7 +69,7 @@ public class scoreLoader : MonoBehaviour {
 			if(currentSeconds <= highScores[i] || highScores[i] == 0) { //instert
 				// Only a completed run enters the table, and only once.
 				if(!pastCurrent && isCompleted == true) {
-					toDisplay = toDisplay + string.Empty + (i + 1) + ". " + currentTimeString + "! \r\n";
+					toDisplay = toDisplay + (i + 1) + ". " + currentTimeString + "! \r\n";
 					// After the insert, each later row shows the entry one place above, moving the
 					// old entries down a slot and dropping the last.
 					offset = -1;

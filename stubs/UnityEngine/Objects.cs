@@ -73,7 +73,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; }
-        public GameObject gameObject => this;
         internal bool activeSelf { get; private set; } = true;
         internal bool activeInHierarchy => activeSelf && !destroyed && !prefab
             && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
